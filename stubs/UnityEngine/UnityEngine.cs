@@ -201,9 +201,9 @@ namespace UnityEngine
 							Send (c, "Start");
 						Send (c, "Update");
 					}
-			foreach (Rigidbody r in bodies)
-				r.transform.position += r.velocity * dt;
 			Rigidbody[] b = bodies.ToArray ();
+			foreach (Rigidbody r in b)
+				r.transform.position += r.velocity * dt;
 			for (int i = 0; i < b.Length; i ++)
 				for (int j = i + 1; j < b.Length; j ++)
 					if ((b[i].transform.position - b[j].transform.position).magnitude < 1) {
