@@ -4,8 +4,8 @@ using UnityEngine;
 public class bulletBehaviour : MonoBehaviour
 {
 	//Stockage des propriétés du projectile
-	public object creationTime;
-	public object lifeTime; //Durée de vie
+	public float creationTime;
+	public float lifeTime; //Durée de vie
 	
 	public GameObject explosionPrefab;	// Objet(s) instanciable(s) du jeu
 	
@@ -15,8 +15,6 @@ public class bulletBehaviour : MonoBehaviour
 	
 	public virtual void Awake ()
 		{
-			// Stored as object, so Update has to convert these values back to float before
-			// comparing.
 			creationTime = Time.time;		//Permet de stocker le temps lors de la création de l'objet
 			lifeTime = 5;					//Et d'initialiser la durée de vie de l'objet à 5
 		}//fin de la fonction AWake()
@@ -26,7 +24,7 @@ public class bulletBehaviour : MonoBehaviour
 		{
 			// With lifeTime 5, a bullet created at t = 2.0 explodes on the first frame after t =
 			// 7.0 unless a box collision has destroyed it first.
-			if (Time.time>Convert.ToSingle (creationTime)+Convert.ToSingle (lifeTime)) {	//Lorsque le temps actuel dépasse le temps de vie de l'objet  
+			if (Time.time>creationTime+lifeTime) {	//Lorsque le temps actuel dépasse le temps de vie de l'objet  
 				//créer une explosion à l'endroit exact de l'objet
 				Instantiate (explosionPrefab, transform.position, transform.rotation);
 				//on supprime l'objet car son temps de vie est dépassé
