@@ -16,7 +16,7 @@ public class GameManagerScript : MonoBehaviour
 				for (int j = 0; j < 10; j ++) {
 					// Each box sits at x = j (0 to 9), one unit apart, and rows sit at y = i*2+1,
 					// giving rows at 1, 3 and 5 with a one-unit gap between rows.
-					Instantiate (boxPrefab, new Vector3 (j * 1f, i * 2 + 1, 0), Quaternion.identity);//1 prefab toutes les uniténs shérant l'(écart) entre les boîtes
+					Instantiate (boxPrefab, new Vector3 (j * 1f, i * 2 + 1, 0), Quaternion.identity);//1 prefab toutes les unités (écart entre les boîtes)
 				}		
 			}
 		}//Fin de la fonction Start()
